@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Web.Configuration;
-using XmlRepository;
-using ConfigurationData;
 
 namespace Common
 {

@@ -1,5 +1,5 @@
 using Common;
-using Common.Util;
+using static Common.Util;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 

@@ -1,5 +1,5 @@
 using System;
-using Common.Util;
+using static Common.Util;
 
 namespace Common
 {
