@@ -172,6 +172,9 @@ namespace Common
         private static void InitValue(XPathNavigator labNav, LabelValue lab)
         {
             XPathBuilder pathBuilder = new XPathBuilder(LocksmithXml.CommonPrefix);
+            // Every label gets an empty ValueList, as LabelValue(ValueContentsType, ValueTypeType)
+            // gives it; the fallback below replaces it with the values read.
+            lab.ValueList = new List<String>();
 
             if (lab.ValueType == ValueTypeType.IPSec)
             {

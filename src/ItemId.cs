@@ -49,13 +49,9 @@ namespace Common
             Resource = rt;
         }
 
-        /// <summary>
-        /// Writes the field directly, so the Guid flag is not set here and IsSet(ItemIdType.Guid)
-        /// stays false for this id.
-        /// </summary>
         public ItemId(Guid itemId)
         {
-            id = itemId;
+            UniqueId = itemId;
         }
 
         /// <summary>

@@ -309,12 +309,10 @@ namespace Common
 
             try
             {
-                // Certificates are appended to the existing ValueList after clearing it. If
-                // ValueList is null, Clear throws NullReferenceException, which the catch blocks
-                // below do not handle.
+                // Certificates are appended to a fresh ValueList.
                 if (newVal is List<X509Certificate2>) /// List Of X509Certificate2 --- We can handle this by ourselves better 
                 {
-                    ValueList.Clear();
+                    ValueList = new List<string>();
                     foreach (X509Certificate2 cert in newVal as List<X509Certificate2>)
                     {
                         if (cert != null)
@@ -396,14 +394,11 @@ namespace Common
                 case ValueContentsType.List:
                     if (ValueType == ValueTypeType.Role)                        
                     {
-                        // Value is typed as a list of strings for List contents, so the "as
-                        // List<RbacRole>" cast gives null when the source holds a string list, and
-                        // constructing a list from null throws ArgumentNullException.
-                        ValueListRbac = (val.Value == null) ? new List<RbacRole>() : new List<RbacRole>(val.Value as List<RbacRole>);
+                        ValueListRbac = (val.ValueListRbac == null) ? new List<RbacRole>() : new List<RbacRole>(val.ValueListRbac);
                     }
                     else if (ValueType == ValueTypeType.AssignRoles)
                     {
-                        ValueListAssignRole = (val.Value == null) ? new List<AssignRole>() : new List<AssignRole>(val.Value as List<AssignRole>);
+                        ValueListAssignRole = (val.ValueListAssignRole == null) ? new List<AssignRole>() : new List<AssignRole>(val.ValueListAssignRole);
                     }
                     else
                     {
@@ -415,9 +410,7 @@ namespace Common
 
                     if (ValueType == ValueTypeType.IPSec)
                     {
-                        // Value never returns the IPSec field, so the cast yields null here and
-                        // the IPSec copy constructor receives null.
-                        ValueIPSecItem = new IPSec(val.Value as IPSec);
+                        ValueIPSecItem = new IPSec(val.ValueIPSecItem);
                     }
                     else
                     {
@@ -549,10 +542,9 @@ namespace Common
                 {
                     try
                     {
-                        // The string is decoded only to validate it and is never added to
-                        // ValueList, so a valid Base64 certificate string returns true while the
-                        // list stays empty.
+                        // The string is decoded only to validate it, and is stored as given.
                         X509Certificate2 extractor = new X509Certificate2(Convert.FromBase64String(newVal as string));
+                        ValueList.Add(newVal as string);
                         retVal = true;
                     }
                     catch (Exception)
