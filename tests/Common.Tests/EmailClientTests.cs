@@ -52,7 +52,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void AMessageIsSent()
+        public async Task AMessageIsSent()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -65,13 +65,14 @@ namespace Common.Tests
                 String result = client.SendEmail("Weekly report", "See the attached report.", false, new List<Attachment> { attachment });
 
                 Assert.Equal("", result);
-                Assert.True(received.Wait(10000));
-                Assert.Contains("RCPT TO:<a@example.org>", received.Result);
-                Assert.Contains("RCPT TO:<b@example.org>", received.Result);
-                Assert.Contains("Subject: Weekly report", received.Result);
-                Assert.Contains("See the attached report.", received.Result);
-                Assert.Contains("report.csv", received.Result);
-                Assert.Contains(Convert.ToBase64String(Encoding.ASCII.GetBytes("id,state\n1,ok\n")), received.Result);
+                Assert.Same(received, await Task.WhenAny(received, Task.Delay(10000)));
+                String text = await received;
+                Assert.Contains("RCPT TO:<a@example.org>", text);
+                Assert.Contains("RCPT TO:<b@example.org>", text);
+                Assert.Contains("Subject: Weekly report", text);
+                Assert.Contains("See the attached report.", text);
+                Assert.Contains("report.csv", text);
+                Assert.Contains(Convert.ToBase64String(Encoding.ASCII.GetBytes("id,state\n1,ok\n")), text);
             }
             finally
             {

@@ -47,6 +47,10 @@ namespace Common.Tests
             Assert.Equal(7, new LabelValue("7", ValueContentsType.Value, ValueTypeType.Int).ValueAsInt());
             Assert.False(new LabelValue("FALSE", ValueContentsType.Value, ValueTypeType.Bool).ValueAsBool());
             Assert.Equal(31, new LabelValue("1F", ValueContentsType.Value, ValueTypeType.Hex).ValueAsHex());
+            Assert.Equal(guid, new LabelValue(guid).ValueAsGuid());
+            Assert.Equal(1.5, new LabelValue(1.5, ValueContentsType.Value, ValueTypeType.Decimal).ValueAsDouble());
+            Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), new LabelValue(new DateTime(2026, 1, 2, 3, 4, 5), ValueContentsType.Value, ValueTypeType.Date).ValueAsDate());
+            Assert.Equal("1", Dictionary("a", "1").ValueAsDictionary()["a"]);
             Assert.Equal(new List<Object> { 1, 2 }, List(ValueTypeType.Int, "1", "2").GetTypedValue());
         }
 
