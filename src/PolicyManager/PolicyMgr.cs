@@ -15,6 +15,11 @@ namespace PolicyManager
         private const String CommonSchemaResource = "CommonSchema.xsd";
 
         /// <summary>
+        /// Read once: every label written as XML asks for the schema.
+        /// </summary>
+        private static readonly String CommonSchema = ReadResource(CommonSchemaResource);
+
+        /// <summary>
         /// The choice documents, in the order that they are loaded and merged.
         /// </summary>
         private static readonly String[] ChoiceValuesResources = { "SnmpV3AuthenticationProtocolChoices.xml", "SnmpV3PrivacyProtocolChoices.xml" };
@@ -28,7 +33,7 @@ namespace PolicyManager
         /// </summary>
         public static String GetCommonSchema()
         {
-            return ReadResource(CommonSchemaResource);
+            return CommonSchema;
         }
 
         /// <summary>
