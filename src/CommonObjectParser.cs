@@ -95,16 +95,15 @@ namespace Common
                 LocksmithValueException.CreateAndProcessValueException(InvalidIdentityXml);
             }
 
-            // Only the first child element is examined. If that child is not Usage, the navigator
-            // stays on that child when the method returns.
+            // Only the first child element is examined.
             find = itemNav.MoveToChild(XPathNodeType.Element);
             if (find)
             {
                 if (itemNav.LocalName.Equals(UsageElement))
                 {
                     itemId.Usage = itemNav.Value;
-                    itemNav.MoveToParent();
                 }
+                itemNav.MoveToParent();
             }
 
 
@@ -991,7 +990,7 @@ namespace Common
             foreach (RbacRole rolelist in label.ValueListRbac)
             {
                 el = new XmlQualifiedName("RbacRole", LocksmithXml.CommonUri);
-                if (roleNode == null)
+                if (parentRoleNode == null)
                 {
                     labelDoc.InsertNode(el, context, out roleNode);
                     parentRoleNode = roleNode;
@@ -1023,7 +1022,7 @@ namespace Common
                 // Permissions, and later permissions use AddRepeatedElement.
                 roleNode = null;
 
-                foreach (RolePermission rolePer in rolelist.Permissions)
+                foreach (RolePermission rolePer in rolelist.Permissions ?? new List<RolePermission>())
                 {
                     el = new XmlQualifiedName("RolePermission", LocksmithXml.CommonUri);
                     if (roleNode == null)

@@ -371,7 +371,7 @@ namespace Common
         /// </summary>
         public const string DATE_FORMAT_TIME = "M/d/yy h tt";
 
-        public const string DATE_FORMAT_TIME_MIN = "M/d/yy hh:mm";
+        public const string DATE_FORMAT_TIME_MIN = "M/d/yy HH:mm";
 
         public const string DATE_FORMAT_TIME_MIN_AM_PM = "M/d/yy hh:mm tt";
 

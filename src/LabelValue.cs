@@ -231,7 +231,12 @@ namespace Common
                     break;
                 case ValueContentsType.Value:
                 case ValueContentsType.List:
-                    SetListValue(newVal);
+                    if (!SetListValue(newVal))
+                    {
+                        string errorMsg = "Value requested can not be created from value contents value rejected for type " + ValueType;
+
+                        throw LocksmithValueException.CreateAndProcessValueException(errorMsg);
+                    }
                     break;
             }
         }
@@ -333,7 +338,7 @@ namespace Common
                 {
                     // Cast<string> is lazy, and ToList forces it here, so a non-string element
                     // throws InvalidCastException inside the try. The method then returns false
-                    // and leaves ValueList unchanged.
+                    // and leaves ValueList unchanged, and SetValue throws.
                     List<object> objList = (List<object>)newVal;
                     ValueList = new List<string>(objList.Cast<string>().ToList());
                     retVal = true;
@@ -503,8 +508,8 @@ namespace Common
         {
             bool retVal = false;
 
-            // Integer input is not accepted, so SetValue(5) on a Decimal label returns false and
-            // leaves the list empty.
+            // Integer input is not accepted, so SetValue(5) on a Decimal label leaves the list
+            // empty and throws.
             if (newVal is float || newVal is double || newVal is decimal)
             {
                 // Convert.ToString uses the current culture. For example, 1.5 may be stored as
@@ -743,9 +748,8 @@ namespace Common
         {
             bool retVal = false;
 
-            // Int32 is tested twice and Int16 once, so long, byte and other numeric types go to
-            // the string setter and return false.
-            if (newVal is Int32 || newVal is Int16 || newVal is Int32)
+            // Byte and other numeric types go to the string setter and return false.
+            if (newVal is Int32 || newVal is Int16 || newVal is Int64)
             {
                 ValueList.Add(newVal.ToString());
                 retVal = true;
@@ -986,6 +990,11 @@ namespace Common
                     int intVal;
                     retVal = Int32.TryParse(newVal, out intVal);
                     typedValue = intVal;
+                    break;
+                case ValueTypeType.Decimal:
+                    double doubleVal;
+                    retVal = Double.TryParse(newVal, out doubleVal);
+                    typedValue = doubleVal;
                     break;
                 case ValueTypeType.Hex:
                 case ValueTypeType.Hexstring:

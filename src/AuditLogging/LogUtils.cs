@@ -40,9 +40,12 @@ namespace Common.AuditLogging
                 {
 
                     string[] SplitName = userId.Split('\\');
-                    string subject1 = SplitName[0].ToUpper();
-                    string subject2 = SplitName[1].ToLower();
-                    userId = subject1 + "\\" + subject2;
+                    if (SplitName.Length > 1)
+                    {
+                        string subject1 = SplitName[0].ToUpper();
+                        string subject2 = SplitName[1].ToLower();
+                        userId = subject1 + "\\" + subject2;
+                    }
                 }
                 
             }
@@ -62,12 +65,12 @@ namespace Common.AuditLogging
             string FEip = string.Empty;
             try
             {
-                // The forwarded header is preferred and may hold a comma-separated list, which is
-                // returned unchanged.
-                FEip = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+                // The connection's address is preferred, as the client chooses the forwarded
+                // header; that header may hold a comma-separated list, which is returned unchanged.
+                FEip = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
                 if (string.IsNullOrEmpty(FEip))
                 {
-                    FEip = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
+                    FEip = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
                 }
                 if (string.IsNullOrEmpty(FEip))
                 {

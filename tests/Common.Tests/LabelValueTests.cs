@@ -49,6 +49,7 @@ namespace Common.Tests
             Assert.Equal(31, new LabelValue("1F", ValueContentsType.Value, ValueTypeType.Hex).ValueAsHex());
             Assert.Equal(guid, new LabelValue(guid).ValueAsGuid());
             Assert.Equal(1.5, new LabelValue(1.5, ValueContentsType.Value, ValueTypeType.Decimal).ValueAsDouble());
+            Assert.Equal(2.5, new LabelValue(2.5m, ValueContentsType.Value, ValueTypeType.Decimal).GetTypedValue());
             Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), new LabelValue(new DateTime(2026, 1, 2, 3, 4, 5), ValueContentsType.Value, ValueTypeType.Date).ValueAsDate());
             Assert.Equal("1", Dictionary("a", "1").ValueAsDictionary()["a"]);
             Assert.Equal(new List<Object> { 1, 2 }, List(ValueTypeType.Int, "1", "2").GetTypedValue());
@@ -194,6 +195,7 @@ namespace Common.Tests
             LabelValue target = new LabelValue(ValueContentsType.List, ValueTypeType.String);
             target.SetValue(list);
             list.ValueList.Add("c");
+            Assert.Throws<LocksmithValueException>(() => target.SetValue(new List<Object> { 1 }));
             Assert.Equal(new List<String> { "a", "b" }, target.ValueList);
             Assert.Throws<LocksmithValueException>(() => target.SetValue(dict));
         }

@@ -114,7 +114,7 @@ namespace Common.Tests
             try
             {
                 HttpContext.Current = new HttpContext(new Request("203.0.113.5"));
-                Assert.Equal("203.0.113.5", LogUtils.GetIPAddress());
+                Assert.Equal("198.51.100.4", LogUtils.GetIPAddress());
                 HttpContext.Current = new HttpContext(new Request(null));
                 Assert.Equal("198.51.100.4", LogUtils.GetIPAddress());
             }

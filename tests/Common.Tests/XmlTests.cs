@@ -52,15 +52,18 @@ namespace Common.Tests
         [Fact]
         public void RolesComeBackInOrder()
         {
-            LabelValue roles = new LabelValue(new List<RbacRole> { Role("admin", "p1", "p2"), Role("guest", "p3"), Role("user") }, ValueContentsType.List, ValueTypeType.Role);
+            RbacRole none = Role("none");
+            none.Permissions = null;
+            LabelValue roles = new LabelValue(new List<RbacRole> { Role("admin", "p1", "p2"), Role("user"), Role("guest", "p3"), none }, ValueContentsType.List, ValueTypeType.Role);
 
             List<RbacRole> read = RoundTrip(roles).ValueListRbac;
 
-            Assert.Equal(new[] { "admin", "guest", "user" }, read.Select(r => r.RoleType));
-            Assert.Equal("guestRole", read[1].DeviceRole);
+            Assert.Equal(new[] { "admin", "user", "guest", "none" }, read.Select(r => r.RoleType));
+            Assert.Equal("guestRole", read[2].DeviceRole);
             Assert.Equal("admin name", read[0].DeviceRoleName);
-            Assert.Equal(new[] { true, false, false }, read.Select(r => r.DefaultAccessGranted));
-            Assert.Equal(roles.ValueListRbac.Select(r => r.Permissions), read.Select(r => r.Permissions));
+            Assert.Equal(new[] { true, false, false, false }, read.Select(r => r.DefaultAccessGranted));
+            Assert.Equal(roles.ValueListRbac.Take(3).Select(r => r.Permissions), read.Take(3).Select(r => r.Permissions));
+            Assert.Empty(read[3].Permissions);
         }
 
         [Fact]
