@@ -38,10 +38,10 @@ namespace Common
         public const string LastUpdated = "LastUpdated";
         public const string LastUsed = "LastUsed";
         public const string MatchStatus = "MatchStatus";
-        public const string ModelName = "Model";
         /// <summary>
         /// Value "Model"; ModelName is the member, Model is the column.
         /// </summary>
+        public const string ModelName = "Model";
         public const string NextRunDate = "NextRunDate";
         public const string NumRecommendations = "NumberRecommendations";
         public const string PolicySetId = "PolicySetId";
