@@ -104,7 +104,7 @@ namespace Common
                 using (var smtpClient = new SmtpClient
                 {
                     Host = Server,
-                    Port = Convert.ToInt32(Port),
+                    Port = Port,
                     EnableSsl = EnableSsl,
                     UseDefaultCredentials = UseDefaultCredentials,
                 })
