@@ -53,11 +53,11 @@ namespace Common
             }
             else
             {
-            // Different addresses fall back to comparing the whole keys. Because the address parts
-            // already differ, the order this gives follows from the address text, compared by
-            // character and not by numeric value.
-            return key1.CompareTo(key2);
+                // Different addresses fall back to comparing the whole keys. Because the address parts
+                // already differ, the order this gives follows from the address text, compared by
+                // character and not by numeric value.
+                return key1.CompareTo(key2);
+            }
         }
-    }
     }
 }
