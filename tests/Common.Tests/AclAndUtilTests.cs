@@ -8,7 +8,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// Job 8, ACL entry order, and job 14, the helpers.
+    /// ACL entry order and the helpers.
     /// </summary>
     public class AclAndUtilTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// Job 7: choice lists over the shipped choice documents.
+    /// Choice lists over the shipped choice documents.
     /// </summary>
     public class ChoiceManagerTests
     {

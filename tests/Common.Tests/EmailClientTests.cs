@@ -11,7 +11,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// Job 9: report e-mail over SMTP.
+    /// Report e-mail over SMTP.
     /// </summary>
     public class EmailClientTests
     {

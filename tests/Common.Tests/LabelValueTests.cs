@@ -7,7 +7,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// Jobs 1 to 3: typed values, comparing them and copying them.
+    /// Typed values, comparing them and copying them.
     /// </summary>
     public class LabelValueTests
     {

@@ -17,7 +17,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// Jobs 10 to 13: audit logging, who and where, logged value errors and settings.
+    /// Audit logging, who and where, logged value errors and settings.
     /// </summary>
     public class SettingsAndLoggingTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// Jobs 4 to 6: label values written as XML and read back, and item identities.
+    /// Label values written as XML and read back, and item identities.
     /// </summary>
     public class XmlTests
     {
