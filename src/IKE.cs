@@ -1,5 +1,3 @@
-using Common;
-using static Common.Util;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
