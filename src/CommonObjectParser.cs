@@ -181,10 +181,10 @@ namespace Common
                 IPSec ip = new IPSec();
                 // Every IPSec child element is merged into a single IPSec object. When a section
                 // appears more than once, the last one replaces the earlier ones.
-                XPathNodeIterator vals3 = labNav.Select(pathBuilder.QualifiedXPath(new String[] { ValueTypeType.IPSec.ToString() }), LocksmithXml.CommonNsMgr);
-                foreach (XPathNavigator val3 in vals3)
+                XPathNodeIterator ipsecNodes = labNav.Select(pathBuilder.QualifiedXPath(new String[] { ValueTypeType.IPSec.ToString() }), LocksmithXml.CommonNsMgr);
+                foreach (XPathNavigator ipsecNode in ipsecNodes)
                 {
-                    XPathNodeIterator ipsecVals = val3.SelectChildren(XPathNodeType.Element);
+                    XPathNodeIterator ipsecVals = ipsecNode.SelectChildren(XPathNodeType.Element);
                     foreach (XPathNavigator ipsecVal in ipsecVals)
                     {
                         
