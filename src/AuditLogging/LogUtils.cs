@@ -42,9 +42,9 @@ namespace Common.AuditLogging
                     string[] SplitName = userId.Split('\\');
                     if (SplitName.Length > 1)
                     {
-                        string subject1 = SplitName[0].ToUpper();
-                        string subject2 = SplitName[1].ToLower();
-                        userId = subject1 + "\\" + subject2;
+                        string domainName = SplitName[0].ToUpper();
+                        string userName = SplitName[1].ToLower();
+                        userId = domainName + "\\" + userName;
                     }
                 }
                 
